@@ -64,6 +64,8 @@ namespace Speech
             ushort port=config["Speech"]["Port"].UInt16;
             if(port==0) port=8004;
 
+            SpeechExecute.Init();
+
             // create http server
             HttpApiServer www = new HttpApiServer("./www", port);
             www.Request += new EventHandler<RequestEventArgs>(Api_Request);

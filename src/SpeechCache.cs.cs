@@ -97,9 +97,9 @@ namespace Speech
 
         public bool Save(string FileName)
         {
-            // Saving needs the file to exist already; when it is missing, nothing is written and
-            // false is returned.
-            if(File.Exists(FileName) && FileName!="")
+            // The file is written, and created when it is missing; an empty file name writes
+            // nothing and returns false.
+            if(FileName!="")
             {
                 Serializer.SerializeArray(FileName, _entry.ToArray());
                 return true;
@@ -119,13 +119,12 @@ namespace Speech
         {
             string chars = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
             Random rnd = new Random();
-            // Substring with a single argument takes everything from the chosen index to the end,
-            // so each part is a variable-length tail of chars, not a single character.
+            // Each of the four random parts is a single character of chars.
             return DateTimeToCrypt()+"_"+
-                chars.Substring(rnd.Next(0,chars.Length-1))+
-                chars.Substring(rnd.Next(0,chars.Length-1))+
-                chars.Substring(rnd.Next(0,chars.Length-1))+
-                chars.Substring(rnd.Next(0,chars.Length-1))+
+                chars.Substring(rnd.Next(0,chars.Length-1),1)+
+                chars.Substring(rnd.Next(0,chars.Length-1),1)+
+                chars.Substring(rnd.Next(0,chars.Length-1),1)+
+                chars.Substring(rnd.Next(0,chars.Length-1),1)+
                 rnd.Next(0,999999).ToString().PadLeft(6,'0')+
                 "."+file_extention;
         }

@@ -49,8 +49,7 @@ namespace Speech
             Debug.WriteLine("  Cache: "+e.File);
 
             e.LastAccess=DateTime.Now;
-            // Save writes only when speech.cah already exists, so LastAccess is not persisted
-            // otherwise.
+            // Save writes speech.cah, creating it on the first call.
             Cache.Save("speech.cah");
         }
 

@@ -23,6 +23,7 @@ namespace Speech
             if(r.Query.ContainsKey("say"))
             {
                 Debug.WriteLine("I try to say: "+r.Query["say"]);
+                SpeechExecute.Say(r.Query["say"]);
                 return new SayResponse("ok","");
             }
             else

@@ -37,8 +37,8 @@ namespace Speech.text
         }
 
         /// <summary>
-        /// Next's upper bound is exclusive, so Count-1 never picks the last entry. With a single
-        /// entry it still returns index 0. An empty collection with None throws.
+        /// Every matching entry can be picked, the last one included. An empty collection with
+        /// None throws.
         /// </summary>
         public string getText(eMood CategoryId)
         {
@@ -47,7 +47,7 @@ namespace Speech.text
             // shared bit.
             if(CategoryId==eMood.None)
             {
-                return _entries[rnd.Next(0,_entries.Count-1)].Text;
+                return _entries[rnd.Next(0,_entries.Count)].Text;
             }
             else
             {
@@ -59,7 +59,7 @@ namespace Speech.text
                 if(list.Count==0)
                     return "";
 
-                return list[rnd.Next(0,list.Count-1)].Text;
+                return list[rnd.Next(0,list.Count)].Text;
             }
         }
         public string getText(eMood CategoryId, ushort Tag)
@@ -67,7 +67,7 @@ namespace Speech.text
             List<ContentEntry> list = new List<ContentEntry>();
             if(CategoryId==eMood.None)
             {
-                return _entries[rnd.Next(0,_entries.Count-1)].Text;
+                return _entries[rnd.Next(0,_entries.Count)].Text;
             }
             else
             {
@@ -77,7 +77,7 @@ namespace Speech.text
 
                 if(list.Count==0)
                     return "";
-                return list[rnd.Next(0,list.Count-1)].Text;
+                return list[rnd.Next(0,list.Count)].Text;
             }
         }
         public string getText(eMood CategoryId, ushort[] Tag)
@@ -85,7 +85,7 @@ namespace Speech.text
             List<ContentEntry> list = new List<ContentEntry>();
             if(CategoryId==eMood.None)
             {
-                return _entries[rnd.Next(0,_entries.Count-1)].Text;
+                return _entries[rnd.Next(0,_entries.Count)].Text;
             }
             else
             {
@@ -96,7 +96,7 @@ namespace Speech.text
 
                 if(list.Count==0)
                     return "";
-                return list[rnd.Next(0,list.Count-1)].Text;
+                return list[rnd.Next(0,list.Count)].Text;
             }
         }
 
