@@ -19,7 +19,7 @@ namespace System.Fire.Serialize
                 {
                     info =>
                     {
-                        if(info.Kind==JsonTypeInfoKind.Object && info.CreateObject==null && !info.Type.IsAbstract && !info.Type.IsInterface)
+                        if(info.Kind==JsonTypeInfoKind.Object && info.CreateObject==null)
                         {
                             info.CreateObject = () => RuntimeHelpers.GetUninitializedObject(info.Type);
                         }
