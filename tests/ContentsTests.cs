@@ -28,7 +28,7 @@ namespace Speech.Tests
         public void FileReadAsMainReadsJokesKeepsEntries()
         {
             string file = Path.Combine(Path.GetTempPath(), "jokes-" + Path.GetRandomFileName() + ".bpc");
-            File.WriteAllText(file, "{\"Entries\":[{\"Text\":\"Witz\",\"Mood\":8192,\"Tags\":[3,4]},{\"Text\":\"Noch einer\",\"Mood\":16,\"Tags\":[]}]}");
+            File.WriteAllText(file, "{\"Entries\":[{\"Text\":\"Witz\",\"Pronounced\":\"Vitz\",\"Mood\":8192,\"Tags\":[3,4]},{\"Text\":\"Noch einer\",\"Mood\":16,\"Tags\":[]}]}");
 
             Contents c = Serializer.DeserializeObject<Contents>(file);
             File.Delete(file);
@@ -37,6 +37,7 @@ namespace Speech.Tests
             Assert.Equal("Witz", c.Entries[0].Text);
             Assert.Equal(eMood.sad, c.Entries[0].Mood);
             Assert.Equal(new ushort[] { 3, 4 }, c.Entries[0].Tags);
+            Assert.Equal("Vitz", c.Entries[0].Pronounced);
             Assert.Equal("Noch einer", c.getText("funny"));
             Assert.Null(Serializer.DeserializeObject<Contents>(file));
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Speech.text
 {
@@ -31,7 +32,7 @@ namespace Speech.text
             _text=Text;
             _mood=Mood;
             // Tags is copied, so later changes to the caller's array do not affect the entry.
-            _tags=new List<ushort>(Tags);
+            _tags=new List<ushort>(Tags.Distinct());
         }
         public void AddTag(ushort s)
         {
@@ -59,7 +60,7 @@ namespace Speech.text
             }
             set
             {
-                _tags=new List<ushort>(value);
+                _tags=new List<ushort>(value.Distinct());
             }
         }
 
@@ -91,14 +92,13 @@ namespace Speech.text
         {
             get
             {
-                // _pronounced starts as null, not "", so this branch runs only after an explicit
-                // empty assignment; in every case the getter falls back to Text.
+                // A set pronunciation is returned; without one the getter falls back to Text.
                 if(_pronounced=="")
                 {
                     if(GeneratePronounce())
                         return _pronounced;
                 }
-                return _text;
+                return string.IsNullOrEmpty(_pronounced) ? _text : _pronounced;
             }
             set => _pronounced=value;
         }
@@ -127,7 +127,7 @@ namespace Speech.text
         }
 
         /// <summary>
-        /// Always false, so Pronounced always falls back to Text.
+        /// Always false, so Pronounced falls back to Text unless a pronunciation is set.
         /// </summary>
         private bool GeneratePronounce()
         {
