@@ -149,8 +149,7 @@ namespace Speech
             int Second=dt.Second;
             int MSec=dt.Millisecond;
 
-            // Integer division already floors before the cast, so Floor changes nothing.
-            int year1 = (int)Math.Floor((decimal)(Year/chars.Length));
+            int year1 = Year/chars.Length;
             int year2 = Year-(year1*chars.Length);
             // Month*Day and Hour*Minute*Second are folded modulo 61, which keeps the index inside
             // the 62 characters.
